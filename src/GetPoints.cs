@@ -88,12 +88,13 @@ public class GetPoints : MonoBehaviour
     /// </summary>
     IEnumerator off()
     {
+        // Keeps the index this hit showed, so a hit during that second that picks a new index
+        // does not leave this effect active.
+        int shown = i;
         yield return new WaitForSeconds(1f);
         foot.SetActive(false);
         tri.SetActive(false);
-        // Uses i as it stands after the wait; a hit during that second may have picked a new
-        // index, leaving the earlier effect still active.
-        itemparticles[i].SetActive(false);
+        itemparticles[shown].SetActive(false);
         particles[x].SetActive(false);
     }
     /// <summary>

@@ -56,6 +56,13 @@ public class LevelTests : Play
     }
 
     [Fact]
+    public void ItemParticleGoesAfterASecondThoughAHitPicksAnotherIndex()
+    {
+        Do("enter speed10", "wait 0.5", "hit football", "hit bottle", "wait 1");
+        Assert.DoesNotContain(GetPoints.instance.itemparticles, p => p.activeSelf);
+    }
+
+    [Fact]
     public void DebrisGoesTwoSecondsIn()
     {
         Do("wait 1.9");
