@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -10,23 +9,15 @@ public class HelicopterTests : Play
     public void CutsceneRunsItsStagesThenHandsBackControl()
     {
         Expect("-MainCamera", "-Controls", "HeliCamera");
-        Do("enter cutscene", "wait 2.9");
-        Expect("-FadeIn");
-        Do("wait 0.1");
-        Expect("FadeIn", "-HeliCamera");
-        Do("wait 3");
-        Expect("-FadeIn", "FadeOut");
-        Do("wait 2");
-        Expect("-FadeOut", "ShowCamera", "Caption1");
+        Do("enter cutscene");
+        Stage(3, "FadeIn", "-HeliCamera");
+        Stage(3, "FadeOut", "-FadeIn");
+        Stage(2, "ShowCamera", "Caption1", "-FadeOut");
         Assert.False(Game.Live("helicopter").GetComponent<AudioSource>().enabled);
-        Do("wait 5");
-        Expect("-Caption1", "Caption2");
-        Do("wait 4");
-        Expect("-Caption2", "Caption3");
-        Do("wait 3");
-        Expect("-Caption3", "Caption4", "-MainCamera");
-        Do("wait 4");
-        Expect("-Caption4", "-ShowCamera", "MainCamera", "Controls");
+        Stage(5, "Caption2", "-Caption1");
+        Stage(4, "Caption3", "-Caption2");
+        Stage(3, "Caption4", "-Caption3", "-MainCamera");
+        Stage(4, "MainCamera", "Controls", "-Caption4", "-ShowCamera");
     }
 
     [Fact]

@@ -13,10 +13,7 @@ public class MenuTests : Play
     {
         Do("click Play");
         Expect(Buttons.Select(b => "-" + b).Append("Loading").Append("LoadingText").ToArray());
-        Do("wait 2.9");
-        Expect("-LevelSelectionPanel", "MainMenuPanel");
-        Do("wait 0.1");
-        Expect("LevelSelectionPanel", "levelSelectionScript", "-MainMenuPanel", "-mainmenuscript", "-Loading", "-LoadingText");
+        Stage(3, "LevelSelectionPanel", "levelSelectionScript", "-MainMenuPanel", "-mainmenuscript", "-Loading", "-LoadingText");
         Assert.All(Buttons, b => Assert.True(Find(b).activeSelf));
     }
 
@@ -55,12 +52,10 @@ public class MenuTests : Play
         Assert.Equal("Menu", Engine.scene);
         Do("click Ok", "click Unlock");
         Expect("-LockDialog", "-Lock2", "Lock3");
-        Do("click 2", "wait 1.9");
+        Do("click 2");
         Expect("LoadingBG2", "LoadingText");
-        Assert.Equal("Menu", Engine.scene);
-        Do("wait 0.1");
+        Stage(2, "car");
         Assert.Equal("Level2", Engine.scene);
-        Expect("car");
     }
 
     [Fact]
@@ -80,7 +75,6 @@ public class MenuTests : Play
     {
         Do("click Play", "wait 3", "click Back");
         Expect("LoadingBG1", "LoadingText", "LevelSelectionPanel");
-        Do("wait 0.5");
-        Expect("mainmenuscript", "MainMenuPanel", "Play", "-levelSelectionScript", "-LevelSelectionPanel", "-LoadingText");
+        Stage(0.5, "mainmenuscript", "MainMenuPanel", "Play", "-levelSelectionScript", "-LevelSelectionPanel", "-LoadingText");
     }
 }

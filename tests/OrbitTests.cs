@@ -6,13 +6,7 @@ public class OrbitTests : Play
     [Fact]
     public void MenuCameraSettlesAndTurnsWithTheDrag()
     {
-        Do("wait 1");
-        Orbits("MenuCamera", "ShowCar");
-        Do("drag 1 -1", "wait 1");
-        var turn = Game.Live("MenuCamera").transform.eulerAngles;
-        Assert.Equal(5, turn.y, 2);
-        Assert.Equal(2.4, turn.x, 2);
-        Orbits("MenuCamera", "ShowCar");
+        Drags("MenuCamera", "ShowCar");
         Do("drag 0 -100", "wait 1");
         Assert.Equal(80, Game.Live("MenuCamera").transform.eulerAngles.x, 2);
     }
@@ -21,12 +15,22 @@ public class OrbitTests : Play
     public void LevelCameraTakesOverAfterTheCutsceneAndFollowsTheCar()
     {
         StartLevel();
-        Do("enter cutscene", "wait 25");
-        Orbits("MainCamera", "car");
-        Do("drag 1 0", "wait 1");
-        Assert.Equal(5, Game.Live("MainCamera").transform.eulerAngles.y, 2);
+        Do("enter cutscene", "wait 24");
+        Drags("MainCamera", "car");
         Do("hit football", "wait 1");
         Orbits("MainCamera", "car");
         Near(At("football"), At("car"));
+    }
+
+    /// <summary>Left alone the camera settles on its target; a drag of (1, -1) turns it 5 degrees of yaw and 2.4 of pitch.</summary>
+    void Drags(string camera, string target)
+    {
+        Do("wait 1");
+        Orbits(camera, target);
+        Do("drag 1 -1", "wait 1");
+        var turn = Game.Live(camera).transform.eulerAngles;
+        Assert.Equal(5, turn.y, 2);
+        Assert.Equal(2.4, turn.x, 2);
+        Orbits(camera, target);
     }
 }

@@ -33,6 +33,15 @@ public abstract class Play
         foreach (var name in names) Assert.True(Game.Live(name.TrimStart('-')) != null != name.StartsWith('-'), name);
     }
 
+    /// <summary>The first name comes on only when the stage's seconds are up; then all are as named.</summary>
+    protected void Stage(double seconds, params string[] names)
+    {
+        Do(FormattableString.Invariant($"wait {seconds - 0.1}"));
+        Expect("-" + names[0]);
+        Do("wait 0.1");
+        Expect(names);
+    }
+
     protected static GameObject Find(string name) => Engine.objects.First(o => o.name == name);
 
     protected static Vector3 At(string name, float up = 0) => Game.Live(name).transform.position + new Vector3(0, up, 0);
