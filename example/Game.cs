@@ -36,7 +36,6 @@ public class Game
         var target = name == null ? null : Live(name);
         var car = Object.FindObjectOfType<GetPoints>();
         var trigger = Object.FindObjectOfType<EventTrigger>();
-        float dx = 0, dy = 0;
         if (command == "click" && target?.GetComponent<Button>() is Button button)
         {
             button.onClick.Invoke();
@@ -48,7 +47,7 @@ public class Game
             Engine.Frame(FrameLength);
             Engine.keys.Clear();
         }
-        else if (command == "drag" && words.Length == 3 && trigger && Number(words[1], out dx) && Number(words[2], out dy))
+        else if (command == "drag" && words.Length == 3 && trigger && Number(words[1], out var dx) && Number(words[2], out var dy))
         {
             Fire(trigger, EventTriggerType.Drag);
             Engine.axes["Mouse X"] = dx;
