@@ -28,6 +28,7 @@ public class HelecopterLogic : MonoBehaviour
     /// </summary>
     void Start ()
     {
+        isactive = false;
         maincam.SetActive(false);
         controols.SetActive(false);
     }
@@ -38,11 +39,13 @@ public class HelecopterLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Any collider starts the sequence, and each new entry starts another overlapping chain.
+    /// Any collider starts the sequence once per level; later entries start no second chain.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
         Debug.Log("Entered");
+        if (isactive) return;
+        isactive = true;
         StartCoroutine(wait());
     }
 

@@ -31,10 +31,11 @@ public class MouseOrbitScript : MonoBehaviour
     void Start()
     {
 
-        // Starts from the camera's current angles so it does not jump on the first frame.
+        // Starts from the camera's current angles so it does not jump on the first frame; a pitch
+        // read as over 180 degrees is an upward tilt, taken as negative for the clamp.
         var angles = transform.eulerAngles;
         x = angles.y;
-        y = angles.x;
+        y = angles.x > 180f ? angles.x - 360f : angles.x;
 
         // Needs an EventTrigger in the scene; FindObjectOfType returns null without one and adding
         // entries then throws.
