@@ -131,12 +131,12 @@ public class GetPoints : MonoBehaviour
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
-            GameObject spe10 = (GameObject)Instantiate(itemprops[0], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[0], other.transform.position, other.transform.rotation);
         }
         if (other.gameObject.tag == "speed20")
         {
             Destroy(other.gameObject);
-            GameObject spe20 = (GameObject)Instantiate(itemprops[1], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[1], other.transform.position, other.transform.rotation);
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
@@ -144,7 +144,7 @@ public class GetPoints : MonoBehaviour
         if (other.gameObject.tag == "barrier2")
         {
             Destroy(other.gameObject);
-            GameObject spe20 = (GameObject)Instantiate(itemprops[2], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[2], other.transform.position, other.transform.rotation);
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
@@ -152,7 +152,7 @@ public class GetPoints : MonoBehaviour
         if (other.gameObject.tag == "billboard3")
         {
             Destroy(other.gameObject);
-            GameObject spe20 = (GameObject)Instantiate(itemprops[3], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[3], other.transform.position, other.transform.rotation);
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
@@ -160,7 +160,7 @@ public class GetPoints : MonoBehaviour
         if (other.gameObject.tag == "folding1")
         {
             Destroy(other.gameObject);
-            GameObject spe20 = (GameObject)Instantiate(itemprops[4], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[4], other.transform.position, other.transform.rotation);
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
@@ -168,7 +168,7 @@ public class GetPoints : MonoBehaviour
         if (other.gameObject.tag == "billboard2")
         {
             Destroy(other.gameObject);
-            GameObject spe20 = (GameObject)Instantiate(itemprops[5], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[5], other.transform.position, other.transform.rotation);
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
@@ -176,7 +176,7 @@ public class GetPoints : MonoBehaviour
         if (other.gameObject.tag == "billboard1")
         {
             Destroy(other.gameObject);
-            GameObject spe20 = (GameObject)Instantiate(itemprops[6], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[6], other.transform.position, other.transform.rotation);
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
@@ -184,7 +184,7 @@ public class GetPoints : MonoBehaviour
         if (other.gameObject.tag == "folding5")
         {
             Destroy(other.gameObject);
-            GameObject spe20 = (GameObject)Instantiate(itemprops[7], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[7], other.transform.position, other.transform.rotation);
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
@@ -192,7 +192,7 @@ public class GetPoints : MonoBehaviour
         if (other.gameObject.tag == "Cart1")
         {
             Destroy(other.gameObject);
-            GameObject spe20 = (GameObject)Instantiate(itemprops[8], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[8], other.transform.position, other.transform.rotation);
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
@@ -200,7 +200,7 @@ public class GetPoints : MonoBehaviour
         if (other.gameObject.tag == "bench1")
         {
             Destroy(other.gameObject);
-            GameObject spe20 = (GameObject)Instantiate(itemprops[9], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[9], other.transform.position, other.transform.rotation);
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
@@ -208,7 +208,7 @@ public class GetPoints : MonoBehaviour
         if (other.gameObject.tag == "booth2")
         {
             Destroy(other.gameObject);
-            GameObject spe20 = (GameObject)Instantiate(itemprops[10], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[10], other.transform.position, other.transform.rotation);
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
@@ -216,7 +216,7 @@ public class GetPoints : MonoBehaviour
         if (other.gameObject.tag == "booth1")
         {
             Destroy(other.gameObject);
-            GameObject spe20 = (GameObject)Instantiate(itemprops[11], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[11], other.transform.position, other.transform.rotation);
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
@@ -224,7 +224,7 @@ public class GetPoints : MonoBehaviour
         if (other.gameObject.tag == "warning")
         {
             Destroy(other.gameObject);
-            GameObject spe20 = (GameObject)Instantiate(itemprops[12], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[12], other.transform.position, other.transform.rotation);
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
@@ -232,7 +232,7 @@ public class GetPoints : MonoBehaviour
         if (other.gameObject.tag == "detour")
         {
             Destroy(other.gameObject);
-            GameObject spe20 = (GameObject)Instantiate(itemprops[13], other.transform.position, other.transform.rotation);
+            Instantiate(itemprops[13], other.transform.position, other.transform.rotation);
             itemparticles[i].transform.localPosition = new Vector3(other.transform.position.x, other.transform.position.y + 0.2f, other.transform.position.z);
             itemparticles[i].SetActive(true);
             StartCoroutine(off());
