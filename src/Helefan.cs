@@ -4,17 +4,17 @@ public class Helefan : MonoBehaviour
 {
 
     public float speed = 5f;
-    /// <summary>
-    /// Spins the main rotor about local Y by speed degrees every frame, so the spin rate follows
-    /// the frame rate.
-    /// </summary>
     void Start ()
     {
 
     }
 	
+	/// <summary>
+	/// Spins the main rotor about local Y by speed degrees every frame, so the spin rate follows
+	/// the frame rate.
+	/// </summary>
 	void Update ()
     {
-        transform.Rotate(0, 1 * speed, 0);    
+        transform.Rotate(0, speed, 0);
     }
 }
